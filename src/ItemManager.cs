@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ItemManager : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+
+	void Update () {
+	
+	}
+}
