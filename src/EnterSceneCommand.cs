@@ -36,6 +36,7 @@ public class EnterSceneCommand : Controller
 				RegisterView(GameObject.FindGameObjectWithTag("UI").transform.Find("RedeemCode").GetComponent<UIRedeemCode>());
 				RegisterView(GameObject.FindGameObjectWithTag("UI").transform.Find("AboutUs").GetComponent<UIAboutUs>());
 				RegisterView(GameObject.FindGameObjectWithTag("UI").transform.Find("GoodComment").GetComponent<UIGoodComment>());
+				RegisterView(GameObject.Find("Spawner").GetComponent<Spawner>());
 
 				break;
             case 2: // Result

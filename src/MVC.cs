@@ -38,6 +38,9 @@ public static class MVC {
 
     public static T GetView<T>() where T : View {
         foreach(var v in Views.Values) {
+            if(v is T) {
+                return v as T;
+            }
         }
         return null;
     }

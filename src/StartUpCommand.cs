@@ -19,6 +19,8 @@ public class StartUpCommand : Controller
         RegisterController("E_GameStart", typeof(StartGameCommand));
         RegisterController("E_Restart", typeof(RestartGameCommand));
         RegisterController("E_GameOver", typeof(GameOverCommand));
+        RegisterController("E_Pause", typeof(PauseCommand));
+        RegisterController("E_Resume", typeof(ResumeCommand));
         // 其他命令
         RegisterController("E_UpdateScore", typeof(UpdateScoreCommand));
         RegisterController("E_UpdateCoin", typeof(UpdateCoinCommnad));

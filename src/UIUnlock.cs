@@ -86,6 +86,9 @@ public class UIUnlock : View
                 m_unlockIndex = ua.id;
                 Unlock();
                 break;
+            case "EV_UnlockGet":
+                Hide();
+                break;
         }
     }
 }
