@@ -61,6 +61,7 @@ public static class Scenes {
 
         var cam = Obj("Main Camera", null, typeof(Camera), typeof(cameraScript), typeof(figerEvent));
         cam.tag = "MainCamera";
+        cam.GetComponent<Camera>().fieldOfView = 30;
         cam.transform.position = new Vector3(5, 12, -8);
         cam.transform.eulerAngles = new Vector3(50, 0, 0);
         Obj("touch", null, typeof(touch));

@@ -574,6 +574,13 @@ public class Me_Player : MonoBehaviour {
 
     private void resume()
     {
+        // A pause asked during a turn is still waiting, since Invoke stands still while time is stopped: it is
+        // dropped and the velocity was never zeroed.
+        if (IsInvoking("pause"))
+        {
+            CancelInvoke("pause");
+            return;
+        }
         rig.velocity = vec_pause;
 
     }

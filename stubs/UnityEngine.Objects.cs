@@ -243,6 +243,7 @@ namespace UnityEngine {
             Engine.AddInvoke(this, methodName, time, repeatRate);
         }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
+        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
         public static void print(object message) { Debug.Log(message); }
     }
