@@ -17,6 +17,15 @@ public class UIRun : View
         }
     }
 
+    /// <summary>
+    /// The model is set before the views are registered, so its first values are read here.
+    /// </summary>
+    void Start()
+    {
+        texScore.text = GetModel<GameModel>().Score.ToString();
+        texCoin.text = GetModel<GameModel>().Coin.ToString();
+    }
+
     public override void RegisterEvents()
     {
         AttentionEvents.Add("EV_UpdateScore");

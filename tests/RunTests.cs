@@ -101,6 +101,7 @@ public class RunTests {
     [Fact]
     public void ACoinAddsOneSavedCoinAndASlowItemSlowsTheChaserForASecond() {
         using(var play = Play.Started(true, "S_Coins\t5\n")) {
+            Assert.Equal("5", Text("UI/Run/txtCoin"));
             play.Do("wait 1.3");
             Assert.Equal(6, Play.Model.Coin);
             Assert.Equal("6", Text("UI/Run/txtCoin"));
