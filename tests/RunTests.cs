@@ -42,6 +42,7 @@ public class RunTests {
             Assert.Equal(new[] { "Rabbit", "Cat", "Dog", "Panda" }, roles);
             Assert.All(roles.Concat(new[] { "Lock" }), r => Assert.Equal(r, Singleton<Atlas>.Instance.UIRolesSprites[r].name));
             Assert.True(Saver.GetSignIsTime());
+            Assert.InRange(long.Parse(Saver.GetGiftCountDown()) - Saver.GetNowTime(), 55, 61);
             Assert.InRange(long.Parse(Saver.GetUpdateTime()) - Saver.GetNowTime(), 1, 24 * 3600);
         }
     }

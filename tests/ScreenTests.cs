@@ -74,6 +74,8 @@ public class ScreenTests {
     [Fact]
     public void TheGiftGivesTwentyToFortyNineCoinsThenCountsDownThirtyMinutes() {
         using(var play = Ended()) {
+            Assert.False(Shown("UI/End/Pane_2/gift_item/btnGift"));
+            play.Do("wait 50");
             int coins = Coins;
             long now = Singleton<Game>.Instance.Timer.GameTime;
             play.Do("click UI/End/Pane_2/gift_item/btnGift");
