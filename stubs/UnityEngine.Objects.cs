@@ -7,7 +7,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
-    public enum HideFlags { None = 0, DontSave = 52 }
+    public enum HideFlags { DontSave = 52 }
 
     public class Object {
         internal bool destroyed;
@@ -115,21 +115,6 @@ namespace UnityEngine {
         }
         public T GetComponent<T>() { return GetComponents<T>().FirstOrDefault(); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
-            var found = new List<T>();
-            Collect(this, includeInactive, found);
-            return found.ToArray();
-        }
-        static void Collect<T>(GameObject go, bool inactive, List<T> found) {
-            if(!inactive && !go.activeInHierarchy) {
-                return;
-            }
-            found.AddRange(go.GetComponents<T>());
-            foreach(Transform child in go.transform) {
-                Collect(child.gameObject, inactive, found);
-            }
-        }
-
         public void SendMessage(string methodName) { Engine.Send(this, methodName, Engine.NoArg, true); }
         public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true); }
 
@@ -154,8 +139,6 @@ namespace UnityEngine {
         public Transform transform { get { return owner.transform; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
     }
 
     public class Transform : Component, IEnumerable {
@@ -245,7 +228,6 @@ namespace UnityEngine {
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
         public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Coroutine {

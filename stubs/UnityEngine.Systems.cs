@@ -171,12 +171,7 @@ namespace UnityEngine {
     public class AudioSource : Behaviour {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() {
-            isPlaying = true;
-            Engine.Sounds.Add(clip.name);
-        }
-        public void Stop() { isPlaying = false; }
+        public void Play() { Engine.Sounds.Add(clip.name); }
         public void PlayOneShot(AudioClip clip) { Engine.Sounds.Add(clip.name); }
     }
 
@@ -235,7 +230,6 @@ namespace UnityEngine {
         internal string state;
         public void Play(string stateName, int layer) { state = stateName; }
         public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
     }
 
     public enum RenderTextureFormat { ARGB32 = 0 }
@@ -336,7 +330,7 @@ namespace UnityEngine {
 }
 
 namespace UnityEngine.SceneManagement {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
     public struct Scene {
         public int buildIndex { get; internal set; }
     }

@@ -26,11 +26,15 @@ public class ScreenTests {
     static int Coins { get { return Play.Model.Coin; } }
     static SDKInteractive Sdk { get { return GameObject.Find("Game").GetComponent<SDKInteractive>(); } }
 
+    static Transform[] TipObjects() {
+        return GameObject.Find("UI").transform.Cast<Transform>().Where(t => t.GetComponent<GetResAnim>() != null).ToArray();
+    }
+
     /// <summary>
     /// The texts of the tips on screen, a coin count before its text.
     /// </summary>
     static string[] Tips() {
-        return GameObject.Find("UI").GetComponentsInChildren<GetResAnim>().Select(t => t.transform).Select(t =>
+        return TipObjects().Select(t =>
             (t.Find("resItem").gameObject.activeSelf ? t.Find("resItem/txtCount").GetComponent<Text>().text + " " : "")
             + t.Find("txtInfo").GetComponent<Text>().text).ToArray();
     }
@@ -241,7 +245,7 @@ public class ScreenTests {
     public void EachTipFloatsUpAndGoesAfterTwoSeconds() {
         using(var play = Ended()) {
             play.Do("click UI/End/btnRole", "click UI/Role/btnUnlock");
-            Transform first = GameObject.Find("UI").GetComponentsInChildren<GetResAnim>()[0].transform;
+            Transform first = TipObjects()[0];
             float y = first.localPosition.y;
             play.Do("wait 1", "click UI/Role/btnUnlock");
             Assert.InRange(first.localPosition.y - y, 140f, 160f);
