@@ -159,6 +159,11 @@ public class ScreenTests {
             play.Do("foreground");
             Assert.Equal(coins + 100, Coins);
             Assert.Equal(new[] { "100 每日首次分享获得奖励" }, Tips());
+            play.Do("wait 2", "click UI/End/btnShare", "background");
+            Thread.Sleep(6100);
+            play.Do("foreground");
+            Assert.Equal(coins + 100, Coins);
+            Assert.Equal(new[] { "感谢您的分享" }, Tips());
         }
     }
 
