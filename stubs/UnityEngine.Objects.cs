@@ -35,7 +35,6 @@ namespace UnityEngine {
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original); }
-        public static Object Instantiate(Object original) { return Engine.Copy(original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
             T copy = Instantiate(original);
             Transform t = copy is GameObject ? (copy as GameObject).transform : (copy as Component).transform;
@@ -110,7 +109,7 @@ namespace UnityEngine {
             return c;
         }
 
-        public Component GetComponent(Type type) {
+        internal Component GetComponent(Type type) {
             return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         }
         public T GetComponent<T>() { return GetComponents<T>().FirstOrDefault(); }
@@ -227,7 +226,6 @@ namespace UnityEngine {
         }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
         public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
     }
 
     public class Coroutine {

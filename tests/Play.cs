@@ -12,12 +12,12 @@ using Xunit;
 public class Play : IDisposable {
     readonly StringWriter log = new StringWriter();
     readonly string prefs = Path.GetTempFileName();
-    public readonly Host Host;
+    readonly Host host;
 
     public Play(string savedData = "") {
         File.WriteAllText(prefs, savedData);
         Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
-        Host = new Host(log);
+        host = new Host(log);
     }
 
     /// <summary>
@@ -38,7 +38,7 @@ public class Play : IDisposable {
     public string Do(params string[] lines) {
         int start = log.GetStringBuilder().Length;
         foreach(string line in lines) {
-            Host.Execute(line);
+            host.Execute(line);
         }
         return log.ToString().Substring(start);
     }
