@@ -171,7 +171,9 @@ public static class Scenes {
         canvas.tipsAnimPre = Engine.MakePrefab(() => {
             var tips = Obj("tips", null);
             var item = Obj("resItem", tips.transform);
-            Serialize(tips.AddComponent<GetResAnim>(), "resItem", item, "img_resIcon", Img("icon", item.transform),
+            var icon = Img("icon", item.transform);
+            icon.sprite = Resources.Load<Sprite>("Res/img_coin");
+            Serialize(tips.AddComponent<GetResAnim>(), "resItem", item, "img_resIcon", icon,
                 "txt_renCount", Txt("txtCount", item.transform, ""), "txt_tipsInfo", Txt("txtInfo", tips.transform, ""));
             return tips;
         });
