@@ -1,7 +1,7 @@
 // Stand-in for the Android bridge (AndroidJavaClass, AndroidJavaObject) and the app's Java side behind
 // "currentActivity": ads, billing, redeem codes, share, store page, version, time and the quit dialog. It answers
 // as the Java side does, with a message to the object "Game" on the next frame. Billing answers unpaid and the
-// redeem-code server always refuses.
+// redeem-code server always refuses. A video is always ready, unless the environment variable NOVIDEO is set.
 using System;
 using System.Collections;
 
@@ -18,7 +18,11 @@ namespace UnityEngine {
         public void Call(string methodName, params object[] args) {
             string arg = args.Length > 0 ? args[0].ToString() : null;
             switch(methodName) {
-                case "HasAwardAds": Answer("HasVideo", arg); break;
+                case "HasAwardAds":
+                    if(Environment.GetEnvironmentVariable("NOVIDEO") == null) {
+                        Answer("HasVideo", arg);
+                    }
+                    break;
                 case "ShowVideo": Answer("VideoBack", arg); break;
                 case "IsCanPay": Answer("PayClose", null); break;
                 case "DoPay": Answer("PayError", null); break;
