@@ -9,6 +9,7 @@ using UnityEngine.UI;
 
 public class Host {
     readonly TextWriter output;
+    int soundsShown;
 
     /// <summary>
     /// Starts the game afresh, as a new process of the player would: the game's statics are as at load.
@@ -49,6 +50,7 @@ public class Host {
                 Vector2 centre = new Vector2(Screen.width / 2, Screen.height / 2);
                 Vector2 way = arg == "left" ? new Vector2(-300, 0) : arg == "right" ? new Vector2(300, 0)
                     : arg == "up" ? new Vector2(0, 300) : new Vector2(0, -300);
+                Engine.Tap(centre.x, centre.y);
                 EasyTouch.Swipe(centre, centre + way);
                 Engine.Frame();
                 break;
@@ -122,6 +124,13 @@ public class Host {
         if(player != null && chaser != null) {
             output.WriteLine("player: " + player.transform.position + "  chaser: " + chaser.transform.position
                 + "  role: " + player.GetComponent<MeshFilter>().mesh);
+        }
+        if(Camera.main != null) {
+            output.WriteLine("camera: " + Camera.main.transform.position + "  field of view: " + Camera.main.fieldOfView);
+        }
+        if(Engine.Sounds.Count > soundsShown) {
+            output.WriteLine("sounds: " + string.Join(", ", Engine.Sounds.Skip(soundsShown)));
+            soundsShown = Engine.Sounds.Count;
         }
         foreach(GameObject root in Engine.Roots.Where(r => r.activeSelf && r.GetComponent<View>() != null)) {
             foreach(Transform panel in root.transform) {

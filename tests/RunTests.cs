@@ -69,9 +69,10 @@ public class RunTests {
     [Fact]
     public void ASwipeTurnsThePlayerAtTheNextCellCentreAndLaysATurnTileOthersAreRefused() {
         using(var play = Play.Started(false)) {
+            // A swipe while the game waits for the first touch starts the run as a tap, and does not steer.
             play.Do("swipe right", "wait 0.5");
-            Assert.Equal(new Vector3(4.5f, 0, 0.5f), Play.Player);
-            play.Do("tap 500 900", "wait 0.5", "swipe right", "wait 0.5");
+            Assert.Equal(new Vector3(4.5f, 0, 2f), Play.Player);
+            play.Do("swipe right", "wait 0.5");
             Assert.Equal(2.5f, Play.Player.z);
             Assert.True(Play.Player.x > 5.5f);
             GameObject tile = GameObject.FindGameObjectWithTag("trackRight");
