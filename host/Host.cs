@@ -158,8 +158,9 @@ public class Host {
     static string Line(Transform t) {
         Text text = t.GetComponent<Text>();
         Image image = t.GetComponent<Image>();
+        Graphic graphic = t.GetComponent<Graphic>();
         Sprite sprite = image == null ? null : image.overrideSprite ?? image.sprite;
         return t.name + (text != null ? ": " + text.text : "") + (sprite != null ? " <" + sprite.name + ">" : "")
-            + (t.GetComponent<Button>() != null ? " (button)" : "");
+            + (graphic != null && graphic.color.a == 0 ? " (invisible)" : "") + (t.GetComponent<Button>() != null ? " (button)" : "");
     }
 }
