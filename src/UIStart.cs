@@ -29,11 +29,14 @@ public class UIStart : View
 
     /// <summary>
     /// The logo drops in from 500 units higher and fades in over FadeInTime. The start button stays
-    /// hidden until that time has passed.
+    /// hidden until that time has passed. Both are made opaque first, since Hide fades them out and
+    /// the From() fade ends at the current alpha.
     /// </summary>
     public void Show()
     {
         gameObject.SetActive(true);
+        imgLogo.color = new Color(imgLogo.color.r, imgLogo.color.g, imgLogo.color.b, 1);
+        imgBtnStart.color = new Color(imgBtnStart.color.r, imgBtnStart.color.g, imgBtnStart.color.b, 1);
         imgLogo.DOFade(0,FadeInTime).From();
         imgLogo.transform.DOLocalMoveY(500, FadeInTime).From();
         imgBtnStart.gameObject.SetActive(false);

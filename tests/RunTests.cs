@@ -45,6 +45,12 @@ public class RunTests {
             Assert.InRange(long.Parse(Saver.GetGiftCountDown()) - Saver.GetNowTime(), 55, 61);
             Assert.InRange(long.Parse(Saver.GetUpdateTime()) - Saver.GetNowTime(), 1, 24 * 3600);
         }
+        using(var play = new Play()) {
+            // Pressed during the splash, the start button fades the start screen out before it is shown.
+            play.Do("wait 1", "click UI/Start/btnStart", "wait 6");
+            Assert.Equal(1f, Play.At<Image>("UI/Start/logo").color.a);
+            Assert.Equal(1f, Play.At<Image>("UI/Start/btnStart").color.a);
+        }
     }
 
     [Fact]
