@@ -106,6 +106,8 @@ public class UIGift : View
     //可获得时启用领取按钮
     private void ShowGift()
     {
+        // Kills the pulse of an earlier call, so only one endless pulse ever runs on the button.
+        imgBtnGift.transform.DOKill();
         imgBtnGift.gameObject.SetActive(true);
         texGift.rectTransform.DOScale(Vector2.zero, 0.3f).SetEase(Ease.InBack);
         imgBtnGift.rectTransform.localScale = new Vector2(0.5f, 0.5f);

@@ -90,6 +90,13 @@ public class ScreenTests {
             play.Do("wait 1.5");
             Assert.Matches("^00:29:5[7-9]$", Text("UI/End/Pane_2/gift_item/txtGift"));
             Assert.False(Shown("UI/End/Pane_2/gift_item/btnGift"));
+            play.Do("wait 1797");
+            for(int i = 0; i < 300 && !Shown("UI/End/Pane_2/gift_item/btnGift"); i++) {
+                play.Do("wait 0.01");
+            }
+            // Back after the countdown, the button pops in at half size; the first pulse no longer runs.
+            play.Do("wait 0.2");
+            Assert.Equal(0.5f, Play.At<Transform>("UI/End/Pane_2/gift_item/btnGift").localScale.x);
         }
     }
 
