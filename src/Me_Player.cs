@@ -508,8 +508,8 @@ public class Me_Player : MonoBehaviour {
 
     
     /// <summary>
-    /// Any collision during Run stops the player at its cell centre. The distance counters reset so
-    /// the stop does not later lay a partial track.
+    /// Any collision during Run stops the player at its cell centre. The distance counters reset, and
+    /// the last-frame positions move to the centre, so neither the stop nor the snap lays a track.
     /// </summary>
     void OnCollisionEnter(Collision collisionInfo)
     {
@@ -523,6 +523,8 @@ public class Me_Player : MonoBehaviour {
                 CalibrationCoordinate() ;
                 value_x = 0;
                 value_z = 0;
+                last_frame_x = transform.position.x;
+                last_frame_z = transform.position.z;
             }
 
        
