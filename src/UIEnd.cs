@@ -203,10 +203,12 @@ public class UIEnd : View
     }
 
     /// <summary>
-    /// Enables the button, starts an endless 1.2x pulse and stops the per-second countdown.
+    /// Enables the button, starts an endless 1.2x pulse (killing an earlier one) and stops the
+    /// per-second countdown.
     /// </summary>
     private void CanClickVideo() {
         btn_video.enabled = true;
+        btn_video.transform.DOKill();
         btn_video.transform.DOScale(new Vector2(1.2f, 1.2f), 1.8f).SetEase(Ease.Linear) .SetLoops(-1, LoopType.Yoyo);
         
         texVideo.text = string.Empty;
