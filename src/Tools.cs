@@ -14,6 +14,7 @@ public static class Tools {
 		} 
 		
 		Texture2D texture = www.texture;
+		www.Dispose();
 		Sprite sp= Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 		img.sprite = sp;
 	}

@@ -157,14 +157,16 @@ namespace UnityEngine {
         }
     }
 
-    public class WWW {
-        readonly byte[] bytes;
+    public class WWW : IDisposable {
+        byte[] bytes;
         /// <summary>
         /// Reads file paths and file:// URLs; there is no network.
         /// </summary>
         public WWW(string url) { bytes = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url); }
         public bool isDone { get { return true; } }
         public Texture2D texture { get { return new Texture2D("", bytes); } }
+        /// <summary>Releases the downloaded bytes.</summary>
+        public void Dispose() { bytes = null; }
     }
 
     public class AudioSource : Behaviour {
