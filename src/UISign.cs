@@ -164,11 +164,12 @@ public class UISign : View
 
     private void Hide()
     {
-        float dur = 0;
+        // The screen goes when the last shrink ends: the button's at 0.6 s, or a later child's.
+        float dur = .6f;
         for (int i = 0; i < box.transform.childCount; i++)
         {
             float delay = 0.02f * i;
-            dur += delay;
+            dur = Mathf.Max(dur, delay + 0.3f);
             box.transform.GetChild(i).DOScale(new Vector2(0f, 0f), 0.3f).SetEase(Ease.InBack).SetDelay(delay);
         }
         btn_get.transform.DOScale(new Vector2(0f, 0f), .3f).SetEase(Ease.InBack).SetDelay(.3f);

@@ -123,7 +123,7 @@ public class ScreenTests {
             Assert.Equal(coins + 100, Coins);
             Assert.Equal(1, Saver.GetSignIn());
             Assert.Matches(@"^下一次领取：\d\d:\d\d:\d\d$", Text("UI/SignIn/txtTimer"));
-            play.Do("click UI/SignIn/btnBack", "wait 0.5");
+            play.Do("click UI/SignIn/btnBack", "wait 0.7");
             Assert.False(Shown("UI/SignIn"));
             play.Do("click UI/End/btnRank", "wait 0.1");
             Assert.True(Shown("UI/SignIn"));
