@@ -15,7 +15,7 @@ public class BlockManager : MonoBehaviour
 
     private ArrayList tarArr;
 
-    public GameObject[,] targers = new GameObject[10, 100];  // 障碍数组
+    public GameObject[,] targers = new GameObject[cols, rows];  // 障碍数组
 
     /// <summary>
     /// The prefab slot for the next CreateTarget. It is 0 for the very first block; after each

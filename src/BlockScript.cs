@@ -19,10 +19,10 @@ public class BlockScript : MonoBehaviour
 
     private GameObject player;
     private GameObject BlockManager;
-    public GameObject[,] targers = new GameObject[10, 20];  // 障碍数组
+    public GameObject[,] targers = new GameObject[wide, height];  // 障碍数组
 	//通过二维数组 设置所生成的物体的具体位置
-    public GameObject[,] tracks = new GameObject[10, 20];  // 地板数组
-    public GameObject[,] floors = new GameObject[10, 20];  // 花园数组
+    public GameObject[,] tracks = new GameObject[wide, height];  // 地板数组
+    public GameObject[,] floors = new GameObject[wide, height];  // 花园数组
 
     // Start is called before the first frame update
     void Start()
@@ -41,7 +41,7 @@ public class BlockScript : MonoBehaviour
                 int x = (int)position.x;
                 int z = (int)position.y;
                 // Cells outside the 10 by 20 grid are dropped.
-                if (x >= 0 && x < 10 && z < 20 && z >= 0)
+                if (x >= 0 && x < wide && z < height && z >= 0)
                 {
                     targers[x, z] = child.gameObject;
                 }
@@ -71,7 +71,7 @@ public class BlockScript : MonoBehaviour
         int cx = (int)(x / 1);
         int cz = (int)((z - transform.position.z + 10) / 1);
 
-        if (x < 0 || x >= 10)
+        if (x < 0 || x >= wide)
         {
             cx = -1;
         }

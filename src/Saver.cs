@@ -107,7 +107,7 @@ public static class Saver {
 	}
 
 	public static string GetUpdateTime(){
-		return PlayerPrefs.GetString ("FixedUndateTime",1514736000.ToString());
+		return PlayerPrefs.GetString ("FixedUndateTime",Consts.initialTime.ToString());
 	}
 
 	public static void SetUpdateTime(string time){
@@ -123,7 +123,7 @@ public static class Saver {
 	}
 	
 	public static string GetGiftCountDown(){
-		return PlayerPrefs.GetString ("GiftCountDown",1514736000.ToString());
+		return PlayerPrefs.GetString ("GiftCountDown",Consts.initialTime.ToString());
 	}
 	
 	public static void SetGiftCountDown(string str){
@@ -131,7 +131,7 @@ public static class Saver {
 	}
 	
 	public static string GetVideoCountDown(){
-		return PlayerPrefs.GetString ("VideoCountDown",1514736000.ToString());
+		return PlayerPrefs.GetString ("VideoCountDown",Consts.initialTime.ToString());
 	}
 	
 	public static void SetVideoCountDown(string str){
@@ -139,7 +139,7 @@ public static class Saver {
 	}
 
 	public static string GetDoubleCoinTime(){
-		return PlayerPrefs.GetString ("DoubleCoinTime",1514736000.ToString());
+		return PlayerPrefs.GetString ("DoubleCoinTime",Consts.initialTime.ToString());
 	}
 	
 	public static void SetDoubleCoinTime(string str){

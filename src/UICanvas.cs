@@ -16,13 +16,12 @@ public class UICanvas : View
 
         //给玩家奖励
         var data = new GetResAnimArgs();
-        // The tip shows "100" and the coin update adds 100; keep both amounts in step.
         data.img_resIcon = (Resources.Load("Res/img_coin", typeof(Sprite)) as Sprite);
-        data.resCount = "100";
+        data.resCount = Consts.ShareAward.ToString();
         SendEvent ("E_TipsAnim", data);
      
 
-        Singleton<Utilities>.Instance.UptateCoin(100);
+        Singleton<Utilities>.Instance.UptateCoin(Consts.ShareAward);
     }
 
     public override string Name

@@ -269,10 +269,10 @@ public class UIEnd : View
                     {
                         Saver.SetFirstShare(1);
                         GetResAnimArgs data = new GetResAnimArgs();
-                        data.resCount = 100.ToString();
+                        data.resCount = Consts.ShareAward.ToString();
                         data.tipsInfo = "每日首次分享获得奖励";
                         SendEvent("E_TipsAnim", data);
-                        Singleton<Utilities>.Instance.UptateCoin(100);
+                        Singleton<Utilities>.Instance.UptateCoin(Consts.ShareAward);
 
                     }
                     else
@@ -425,11 +425,11 @@ public class UIEnd : View
                     Debug.Log("---------------------ES_CommentBack" );
 
                     GetResAnimArgs info2 = new GetResAnimArgs();
-                    info2.resCount = 100.ToString();
+                    info2.resCount = Consts.CommentAward.ToString();
                     info2.tipsInfo = "好评成功获得奖励";
                     SendEvent("E_TipsAnim", info2);
 
-                    Singleton<Utilities>.Instance.UptateCoin(100);
+                    Singleton<Utilities>.Instance.UptateCoin(Consts.CommentAward);
                     imgBtnRate.gameObject.SetActive(false);
                     break;
                 }
