@@ -68,8 +68,8 @@ public class BlockScript : MonoBehaviour
     /// </summary>
     private Vector2 coordinateConvertedIndex(float x, float z)
     {
-        int cx = (int)(x / 1);
-        int cz = (int)((z - transform.position.z + 10) / 1);
+        int cx = (int)x;
+        int cz = (int)(z - transform.position.z + 10);
 
         if (x < 0 || x >= wide)
         {

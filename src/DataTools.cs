@@ -43,11 +43,10 @@ public class DataTools {
     public static Dictionary<string, Dictionary<string, string>> LoadData(string sPath, string sName) {
         //将此列表与ID取出来存到dict字典
         Dictionary<string, Dictionary<string, string>> dict = new Dictionary<string, Dictionary<string, string>>();
-        string str = string.Empty;
         //通过工具方法将数据文件中的所有内容读取出来
         TextAsset allData = Resources.Load("Data/" + sName, typeof(TextAsset)) as TextAsset;
         // A missing asset leaves allData null, so this line throws.
-        str = allData.ToString();
+        string str = allData.ToString();
         //通过\n 换行符对数据进行分割 将每一行分割的数据 存到字符串数组中
         string[] storage = str.Split('\n');
         //用来初始化key值
@@ -113,7 +112,7 @@ public class DataTools {
     public static int GetPlayerID(int index) {
         // Looks rows up by the text of index, so index must match a first-column value; 3 reads
         // the row keyed "3".
-        return int.Parse(dataPlayerInfo[index.ToString()]["ID"].ToString());
+        return int.Parse(dataPlayerInfo[index.ToString()]["ID"]);
     }
 
     /// <summary>
@@ -122,6 +121,6 @@ public class DataTools {
     /// <param name="index"></param>
     /// <returns></returns>
     public static string GetPlayerName(int index) {
-        return dataPlayerInfo[index.ToString()]["Name"].ToString();
+        return dataPlayerInfo[index.ToString()]["Name"];
     }
 }

@@ -52,10 +52,8 @@ public class GameModel : Model {
 	public int HiScore {
 		get { return Saver.GetHiScore();}
 		set {
-			var temp = Saver.GetHiScore();
-			if (value > temp) {
-				temp = value;
-				Saver.SetHiScore (temp);
+			if (value > Saver.GetHiScore()) {
+				Saver.SetHiScore (value);
 			}
 		}
 	}

@@ -18,10 +18,10 @@ public class GetResAnim : MonoBehaviour {
     public void Init(GetResAnimArgs e ) {
         gameObject.SetActive(true);
         if(e.resCount != null) {
-            resItem.gameObject.SetActive(true);
+            resItem.SetActive(true);
             txt_renCount.text = e.resCount;
         } else {
-            resItem.gameObject.SetActive(false);
+            resItem.SetActive(false);
         }
         if(e.tipsInfo != null) {
             txt_tipsInfo.gameObject.SetActive(true);

@@ -66,8 +66,7 @@ public class SDKInteractive : View
     public void BuyDiams(string TempPayKey)
     {
         Debug.Log("----------------------------BuyDiams back    :" + TempPayKey);
-        int tempPay = int.Parse(TempPayKey);
-        SendEvent("ES_BuyDiams", tempPay);
+        SendEvent("ES_BuyDiams", int.Parse(TempPayKey));
     }
 
     public void PayError()
@@ -86,8 +85,7 @@ public class SDKInteractive : View
     {
         // resId must parse as an integer, or int.Parse throws before ES_RedeemCode is sent.
         Debug.Log("----------------------------GetResId   :" + resId);
-        int tempPay = int.Parse(resId);
-        SendEvent("ES_RedeemCode", tempPay);
+        SendEvent("ES_RedeemCode", int.Parse(resId));
     }
 
     /// <summary>

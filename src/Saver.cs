@@ -115,8 +115,7 @@ public static class Saver {
 	}
 
 	public static int GetNowTime(){
-		int sec = int.Parse(GetTimeStamp());
-		return sec;
+		return int.Parse(GetTimeStamp());
 	}
 	public static string GetTimeStamp(){
 		return Convert.ToInt64 ((System.DateTime.UtcNow - new DateTime (1970, 1, 1, 0, 0, 0,0)).TotalSeconds).ToString ();

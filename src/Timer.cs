@@ -82,7 +82,7 @@ public class Timer : Singleton<Timer> {
                 PlayerPrefs.SetInt("GetVideoNum", 0);
                 Saver.SetFirstShare(0);
                 // The next gift comes 60 ticks from now, where UIGift reads its countdown.
-                Saver.SetGiftCountDown(((int)m_GameTime + 60).ToString());
+                Saver.SetGiftCountDown((m_GameTime + 60).ToString());
                 tpmeUpdateTime += 3600 * 24 * (xDay + 1);
                 // Persisting the reset time keeps it across restarts.
                 Saver.SetUpdateTime(tpmeUpdateTime.ToString());

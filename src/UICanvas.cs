@@ -16,7 +16,7 @@ public class UICanvas : View
 
         //给玩家奖励
         var data = new GetResAnimArgs();
-        data.img_resIcon = (Resources.Load("Res/img_coin", typeof(Sprite)) as Sprite);
+        data.img_resIcon = Resources.Load("Res/img_coin", typeof(Sprite)) as Sprite;
         data.resCount = Consts.ShareAward.ToString();
         SendEvent ("E_TipsAnim", data);
      

@@ -87,9 +87,7 @@ public class UIEnd : View
         set
         {
             m_remainSec = value;
-            string strTime = string.Empty;
-            strTime = Saver.TimeCycle(m_remainSec);
-            texVideo.text = strTime;
+            texVideo.text = Saver.TimeCycle(m_remainSec);
             if (m_remainSec <= 0)
             {
                 IsVideoAvailable = true;

@@ -58,9 +58,7 @@ public class UIGift : View
         set
         {
             m_remainSec = value;
-            string strTime= string.Empty;
-            strTime = Saver.TimeCycle(m_remainSec);
-            texGift.text = strTime;
+            texGift.text = Saver.TimeCycle(m_remainSec);
             if (m_remainSec <= 0)
             {
                 IsGiftAvailable = true;

@@ -45,7 +45,7 @@ public class UILoading : View
             al -= Time.deltaTime * 1.2f;
             // Color takes 0 to 1 channels; 255 clamps to white, so only alpha changes.
             jalvanexLogo.color = new Color(255,255,255, al);
-            UninstInfo.GetComponent<Text>().color = new Color(255, 255, 255, al);
+            UninstInfo.color = new Color(255, 255, 255, al);
             yield return new WaitForEndOfFrame();
         }
         UninstInfo.gameObject.SetActive(false);

@@ -77,7 +77,6 @@ public class UISign : View
         m_day = Saver.GetSignIn();
         for (int i = 0; i < img_Signs.Length; i++)
         {
-            int dayCount = i + 1;
             if (m_day <= i)
             {
                 img_Signs[i].GetComponent<Image>().color = Color.white;
@@ -197,8 +196,7 @@ public class UISign : View
             return;
         }
 
-        long timerShow;
-        timerShow = tpmeUpdateTime - Singleton<Game>.Instance.Timer.GameTime;
+        long timerShow = tpmeUpdateTime - Singleton<Game>.Instance.Timer.GameTime;
 
         string time = Saver.TimeCycle(timerShow);
         txt_timer.text = ("下一次领取：" + time);
