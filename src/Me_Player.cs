@@ -45,15 +45,15 @@ public class Me_Player : MonoBehaviour {
         ani = transform.parent.gameObject.GetComponent<Animator>();
 
     }
-    int z ;
+    int screenshotIndex ;
 	// Update is called once per frame
 	void Update () {
 
         if (Input.GetKeyDown(KeyCode.A))
         {
-            string name = "sreen" + z + ".png";
+            string name = "sreen" + screenshotIndex + ".png";
             ScreenCapture.CaptureScreenshot(name);
-            z++;
+            screenshotIndex++;
         }
 
     }

@@ -35,8 +35,8 @@ public class Spawner : View
         switch (eventName)
         {
             case "E_SpawnAddBlock":
-                var Args = (SpawnItemArgs)data;
-                SpawnBlock(Args.BlockID);
+                var args = (SpawnItemArgs)data;
+                SpawnBlock(args.BlockID);
                 break;
         }
     }

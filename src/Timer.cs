@@ -23,7 +23,7 @@ public class Timer : Singleton<Timer> {
     /// <summary>
     /// 特定的更新的时间点
     /// </summary>
-    private long tpmeUpdateTime;
+    private long updateTime;
 
     private bool m_IsBackstage;
     public bool IsBackstage {
@@ -60,7 +60,7 @@ public class Timer : Singleton<Timer> {
             }
         }
         // The stored reset time must be numeric text, or Parse throws.
-        tpmeUpdateTime = long.Parse(Saver.GetUpdateTime());
+        updateTime = long.Parse(Saver.GetUpdateTime());
         StartCoroutine(RegisterTime());
     }
 
@@ -68,11 +68,11 @@ public class Timer : Singleton<Timer> {
         while(true) {
             // One tick per loop, about one per second, so day lengths below are in seconds.
             m_GameTime++;
-            if(m_GameTime >= tpmeUpdateTime) {
-                long x = m_GameTime - tpmeUpdateTime;
-                // Counts whole days overdue. A clock 90000 past the reset gives xDay 1, so the
-                // reset moves two days (172800) ahead and lands after the current time.
-                long xDay = x / (3600 * 24);
+            if(m_GameTime >= updateTime) {
+                long overdue = m_GameTime - updateTime;
+                // Counts whole days overdue. A clock 90000 past the reset gives overdueDays 1, so
+                // the reset moves two days (172800) ahead and lands after the current time.
+                long overdueDays = overdue / (3600 * 24);
                 // The sign-in count wraps after 7.
                 if(Saver.GetSignIn() >= 7) {
                     Saver.SetSignIn(0);
@@ -83,9 +83,9 @@ public class Timer : Singleton<Timer> {
                 Saver.SetFirstShare(0);
                 // The next gift comes 60 ticks from now, where UIGift reads its countdown.
                 Saver.SetGiftCountDown((m_GameTime + 60).ToString());
-                tpmeUpdateTime += 3600 * 24 * (xDay + 1);
+                updateTime += 3600 * 24 * (overdueDays + 1);
                 // Persisting the reset time keeps it across restarts.
-                Saver.SetUpdateTime(tpmeUpdateTime.ToString());
+                Saver.SetUpdateTime(updateTime.ToString());
             }
             yield return new WaitForSeconds(1f);
         }

@@ -34,10 +34,10 @@ public class UIAboutUs : View {
     }
     private void Hide()
     {
-        StartCoroutine(HideAinm());
+        StartCoroutine(HideAnim());
     }
 
-    private IEnumerator HideAinm()
+    private IEnumerator HideAnim()
     {
         plane.transform.DOLocalMove(new Vector3(1200, 0, 0), 0.2f);
         // Waits the same 0.2 seconds as the slide so the panel is only deactivated once it is off
@@ -63,7 +63,7 @@ public class UIAboutUs : View {
         AttentionEvents.Add("ES_ChannelName");
     }
 
-    private string str;
+    private string versionName;
     public override void HandleEvent(string eventName, object data)
     {
 
@@ -82,20 +82,20 @@ public class UIAboutUs : View {
                 break;
             case "ES_VersionName":
                 // Kept in a field so a later ES_ChannelName can append the channel to it.
-                str = data.ToString();
-                Debug.Log("-----ES_VersionName  :" + str);
-                txt_versionName.text = "版本号：" + str;
+                versionName = data.ToString();
+                Debug.Log("-----ES_VersionName  :" + versionName);
+                txt_versionName.text = "版本号：" + versionName;
                 break;
             case "ES_ChannelName":
                 if (data == null)
                 {
                     return;
                 }
-                var str2 = data.ToString();
-                Debug.Log("-----ES_ChannelName  :" + str2);
-                // If no version has arrived yet, str is null and C# concatenation leaves that part
-                // empty.
-                txt_versionName.text = "版本号：" + str + "(" + str2 + ")";
+                var channelName = data.ToString();
+                Debug.Log("-----ES_ChannelName  :" + channelName);
+                // If no version has arrived yet, versionName is null and C# concatenation leaves
+                // that part empty.
+                txt_versionName.text = "版本号：" + versionName + "(" + channelName + ")";
                 break;
         }
     }

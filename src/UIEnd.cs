@@ -275,9 +275,9 @@ public class UIEnd : View
                     }
                     else
                     {
-                        GetResAnimArgs data1 = new GetResAnimArgs();
-                        data1.tipsInfo = "感谢您的分享";
-                        SendEvent("E_TipsAnim", data1);
+                        GetResAnimArgs data = new GetResAnimArgs();
+                        data.tipsInfo = "感谢您的分享";
+                        SendEvent("E_TipsAnim", data);
 
                     }
 
@@ -384,9 +384,9 @@ public class UIEnd : View
                     if (Singleton<Game>.Instance.adsType != AdsType.Award) { return; }
                     Debug.Log("-----------------award VideoBack   " + Singleton<Game>.Instance.adsType);
 
-                    GetResAnimArgs info1 = new GetResAnimArgs();
-                    info1.resCount = videoAward.ToString();
-                    SendEvent("E_TipsAnim", info1);
+                    GetResAnimArgs animData = new GetResAnimArgs();
+                    animData.resCount = videoAward.ToString();
+                    SendEvent("E_TipsAnim", animData);
 
                     Singleton<Utilities>.Instance.UptateCoin(videoAward);
                     
@@ -422,10 +422,10 @@ public class UIEnd : View
 
                     Debug.Log("---------------------ES_CommentBack" );
 
-                    GetResAnimArgs info2 = new GetResAnimArgs();
-                    info2.resCount = Consts.CommentAward.ToString();
-                    info2.tipsInfo = "好评成功获得奖励";
-                    SendEvent("E_TipsAnim", info2);
+                    GetResAnimArgs animData = new GetResAnimArgs();
+                    animData.resCount = Consts.CommentAward.ToString();
+                    animData.tipsInfo = "好评成功获得奖励";
+                    SendEvent("E_TipsAnim", animData);
 
                     Singleton<Utilities>.Instance.UptateCoin(Consts.CommentAward);
                     imgBtnRate.gameObject.SetActive(false);

@@ -117,7 +117,7 @@ public class UIGift : View
     /// <summary>
     /// 领取奖励
     /// </summary>
-    private void GetGfit()
+    private void GetGift()
     {
         Singleton<Sound>.Instance.PlayEffect("button");
         giftCountDown = Singleton<Game>.Instance.Timer.GameTime + GiftNeedMin;
@@ -219,7 +219,7 @@ public class UIGift : View
                 }
             case "EB_Gift":
                 {
-                    GetGfit();
+                    GetGift();
                     break;
                 }
 

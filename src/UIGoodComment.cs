@@ -89,10 +89,10 @@ public class UIGoodComment : View
     /// </summary>
     void Hide()
     {
-        StartCoroutine(HideAinm());
+        StartCoroutine(HideAnim());
     }
 
-    IEnumerator HideAinm(bool IsGoTo = false, int viewType = 0)
+    IEnumerator HideAnim(bool IsGoTo = false, int viewType = 0)
     {
         plane.transform.DOScale(new Vector2(0f, 0f), 0.2f);
         yield return new WaitForSeconds(0.2f);

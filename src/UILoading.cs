@@ -13,7 +13,7 @@ public class UILoading : View
     public Text UninstInfo;
     public Image jalvanexLogo;
 
-    float al = 1;
+    float alpha = 1;
     public override string Name
     {
         get
@@ -38,14 +38,14 @@ public class UILoading : View
     {
         // Realtime wait so a zero timeScale cannot stall the splash.
         yield return new WaitForSecondsRealtime(4f);
-        while (al > 0)
+        while (alpha > 0)
         {
             // Fade lasts about 0.83 s (1 / 1.2); it uses scaled deltaTime, so it would stop while
             // timeScale is 0.
-            al -= Time.deltaTime * 1.2f;
+            alpha -= Time.deltaTime * 1.2f;
             // Color takes 0 to 1 channels; 255 clamps to white, so only alpha changes.
-            jalvanexLogo.color = new Color(255,255,255, al);
-            UninstInfo.color = new Color(255, 255, 255, al);
+            jalvanexLogo.color = new Color(255,255,255, alpha);
+            UninstInfo.color = new Color(255, 255, 255, alpha);
             yield return new WaitForEndOfFrame();
         }
         UninstInfo.gameObject.SetActive(false);

@@ -19,7 +19,7 @@ public class UISign : View
     public Text txt_timer;
 
     public Color m_colMask;
-    private long tpmeUpdateTime;
+    private long updateTime;
     private int m_day;
 
     //确定双倍领取
@@ -65,7 +65,7 @@ public class UISign : View
     void LoadingSign()
     {
         // The saved value must parse as a long, or long.Parse throws FormatException.
-        tpmeUpdateTime =long.Parse(Saver.GetUpdateTime());          //更新签到的时间
+        updateTime =long.Parse(Saver.GetUpdateTime());          //更新签到的时间
 
         btn_get.GetComponent<Image>().color = Color.gray;
         btn_get.onClick.RemoveAllListeners();
@@ -196,7 +196,7 @@ public class UISign : View
             return;
         }
 
-        long timerShow = tpmeUpdateTime - Singleton<Game>.Instance.Timer.GameTime;
+        long timerShow = updateTime - Singleton<Game>.Instance.Timer.GameTime;
 
         string time = Saver.TimeCycle(timerShow);
         txt_timer.text = ("下一次领取：" + time);

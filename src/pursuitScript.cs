@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Chaser that turns on the track tiles the player lays and switches between mixSpeed, normalSpeed
+/// Chaser that turns on the track tiles the player lays and switches between minSpeed, normalSpeed
 /// and maxSpeed.
 /// </summary>
 public class pursuitScript : MonoBehaviour {
@@ -11,7 +11,7 @@ public class pursuitScript : MonoBehaviour {
     private float speed = 3.3f;
     private float normalSpeed = 3.3f;
     private float maxSpeed = 5;
-    private float mixSpeed = 1;
+    private float minSpeed = 1;
     private float duration = 1f;
     private Vector3 vec = new Vector3();
     private DirectMenu currentDir;
@@ -19,7 +19,7 @@ public class pursuitScript : MonoBehaviour {
     private RoleState roleState = RoleState.END;
     private float distance;
     private int adjustSpeed = 0;
-    int offsetRatetion = 180;
+    int offsetRotation = 180;
 	// Use this for initialization
 	void Start () {
         // Needs an object named playerGuadian with a child named Player.
@@ -108,17 +108,17 @@ public class pursuitScript : MonoBehaviour {
         switch (currentDir)
         {
             case DirectMenu.DIRECT_UP:
-                transform.DORotate(new Vector3(0, 90 + offsetRatetion, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
+                transform.DORotate(new Vector3(0, 90 + offsetRotation, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
               
                 break;
             case DirectMenu.DIRECT_LEFT:              
-                transform.DORotate(new Vector3(0, 0 +offsetRatetion, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
+                transform.DORotate(new Vector3(0, 0 +offsetRotation, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
                 break;
             case DirectMenu.DIRECT_RIGHT:                
-                transform.DORotate(new Vector3(0, 180 + offsetRatetion, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
+                transform.DORotate(new Vector3(0, 180 + offsetRotation, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
                 break;
             case DirectMenu.DIRECT_DOWN:                
-                transform.DORotate(new Vector3(0, 270 + offsetRatetion, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
+                transform.DORotate(new Vector3(0, 270 + offsetRotation, transform.rotation.z), distance / speed).SetEase(Ease.InExpo);
                 break;
         }  
 
@@ -175,8 +175,8 @@ public class pursuitScript : MonoBehaviour {
                     speed = normalSpeed;
                     break;
                 case 2:
-                    rig.velocity = rig.velocity / speed * mixSpeed;
-                    speed = mixSpeed;
+                    rig.velocity = rig.velocity / speed * minSpeed;
+                    speed = minSpeed;
                     Invoke("NormalSpeed", duration);
                     break;
                 case 3:
@@ -257,10 +257,10 @@ public class pursuitScript : MonoBehaviour {
 
     public void PlayUp()
     {
-        Invoke("startPursult", 1f);
+        Invoke("startPursuit", 1f);
     }
 
-    void startPursult()
+    void startPursuit()
     {
         rig.velocity = new Vector3(0, 0, speed);
     }
@@ -278,8 +278,8 @@ public class pursuitScript : MonoBehaviour {
         else
         {
             // Rescaling keeps the direction, e.g. (0,0,3.3) becomes (0,0,1).
-            rig.velocity = rig.velocity / speed * mixSpeed;
-            speed = mixSpeed;
+            rig.velocity = rig.velocity / speed * minSpeed;
+            speed = minSpeed;
             Invoke("NormalSpeed", duration);
         }
       
